@@ -146,7 +146,7 @@ public class Bird : Hatchable
 			MainCamera.instance.followPlayer = true;
 			GameScreen.instance.ShowGameUI();
 			_pickingUp = false;
-			StopCoroutine("PickupStickman");
+			yield break;
 		}
 
 		// Feathers are reactivated after landing on the player; Update will not start another

@@ -28,6 +28,7 @@ public class EnemyFireColumn : Creature
 			return;
 		}
 		base.Awake();
+		this._musicContoller = MusicController.instance;
 		this.animator = base.transform.GetComponentInChildren<Animator>();
 		this._choppable = base.GetComponent<InteractableDestructable>();
 		if (this._choppable)

@@ -6,6 +6,7 @@ public class EnemyFlameRock : Creature
 	protected override void Awake()
 	{
 		base.Awake();
+		this._musicContoller = MusicController.instance;
 		this.maxHealth = 12f;
 		this.health = this.maxHealth;
 		this.damage = 3f;

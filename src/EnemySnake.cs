@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EnemySnake : EnemyMoving
+{
+	public Transform snakeFlipperLeft;
+	public Transform snakeFlipperRight;
+}

@@ -1,0 +1,4 @@
+public enum StickmanVoice
+{
+	Panic
+}
