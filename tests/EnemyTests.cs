@@ -26,7 +26,7 @@ public class EnemyTests : SceneTest
 		EnemyBat bat = obj.AddComponent<EnemyBat>();
 		bat.disableBillboard = false;
 		bat.attackTrigger = Trigger<PlayerTrigger>("AttackTrigger", Vector3.zero, obj.transform, 4f);
-		bat.damageTrigger = Trigger<PlayerTrigger>("DamageTrigger", Vector3.zero, obj.transform, 3f);
+		bat.damageTrigger = Trigger<PlayerTrigger>("DamageTrigger", Vector3.zero, obj.transform, 12f);
 		bat.attackDuration = 0.3f;
 		bat.damageOnTime = 0.05f;
 		obj.SetActive(true);

@@ -93,7 +93,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Triggers are bools that stay set until reset: no state machine consumes them.</summary>
+	/// <summary>Triggers are bools that stay set: no state machine consumes them.</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, float> _parameters = new Dictionary<string, float>();
@@ -106,11 +106,9 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { _parameters[name] = value; }
 		public float GetFloat(string name) { return _parameters.GetValueOrDefault(name); }
 		public void SetInteger(string name, int value) { SetFloat(name, value); }
-		public int GetInteger(string name) { return (int)GetFloat(name); }
 		public void SetBool(string name, bool value) { SetFloat(name, value ? 1f : 0f); }
 		public bool GetBool(string name) { return GetFloat(name) != 0f; }
 		public void SetTrigger(string name) { SetBool(name, true); }
-		public void ResetTrigger(string name) { SetBool(name, false); }
 
 		public void Play(string stateName) { _state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(_state); }
@@ -122,21 +120,19 @@ namespace UnityEngine
 		public void SetIKPositionWeight(AvatarIKGoal goal, float value) { _ikPositionWeights[goal] = value; }
 		public float GetIKPositionWeight(AvatarIKGoal goal) { return _ikPositionWeights.GetValueOrDefault(goal); }
 		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { _ikRotationWeights[goal] = value; }
-		public float GetIKRotationWeight(AvatarIKGoal goal) { return _ikRotationWeights.GetValueOrDefault(goal); }
 	}
 
 	public class AudioClip : Object
 	{
 	}
 
-	/// <summary>No sound is made; isPlaying tells whether the clip was played and not stopped.</summary>
+	/// <summary>No sound is made.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
