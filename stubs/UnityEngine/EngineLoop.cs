@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		internal static void AwakeAll(GameObject obj)
 		{
-			foreach (MonoBehaviour behaviour in obj.Tree().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+			foreach (MonoBehaviour behaviour in obj.transform.GetComponentsInChildren<MonoBehaviour>())
 			{
 				if (!behaviour.awoken)
 				{

@@ -213,11 +213,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>()
 		{
-			if (!gameObject.activeInHierarchy)
-			{
-				return new T[0];
-			}
-			return gameObject.components.OfType<T>().Concat(transform.children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
+			return gameObject.Tree().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
