@@ -100,7 +100,6 @@ namespace UnityEngine
 		readonly Dictionary<AvatarIKGoal, Vector3> _ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 		readonly Dictionary<AvatarIKGoal, Quaternion> _ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
 		readonly Dictionary<AvatarIKGoal, float> _ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
-		readonly Dictionary<AvatarIKGoal, float> _ikRotationWeights = new Dictionary<AvatarIKGoal, float>();
 		string _state;
 
 		public void SetFloat(string name, float value) { _parameters[name] = value; }
@@ -119,7 +118,7 @@ namespace UnityEngine
 		public Quaternion GetIKRotation(AvatarIKGoal goal) { return _ikRotations.GetValueOrDefault(goal, Quaternion.identity); }
 		public void SetIKPositionWeight(AvatarIKGoal goal, float value) { _ikPositionWeights[goal] = value; }
 		public float GetIKPositionWeight(AvatarIKGoal goal) { return _ikPositionWeights.GetValueOrDefault(goal); }
-		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { _ikRotationWeights[goal] = value; }
+		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
 	}
 
 	public class AudioClip : Object
@@ -161,11 +160,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>A folder of this machine's temporary files, made on first use.</summary>
-		public static string persistentDataPath
-		{
-			get { return System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-persistent-data")).FullName; }
-		}
+		/// <summary>A folder of this machine's temporary files, made once.</summary>
+		public static string persistentDataPath { get; } = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-persistent-data")).FullName;
 	}
 
 	public class WaitForSeconds
