@@ -4,7 +4,7 @@ using Xunit;
 
 public class HeartTests : SceneTest
 {
-	public static void AddHeartAsset()
+	internal static void AddHeartAsset()
 	{
 		GameObject heart = Make("HeartCollect", Vector3.zero);
 		heart.AddComponent<Rigidbody>();
