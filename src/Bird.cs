@@ -57,8 +57,8 @@ public class Bird : Hatchable
 		if (nest)
 		{
 			// Guarded so a player still standing on a feather cannot start a second overlapping
-			// flight.
-			if (!_pickingUp)
+			// flight, nor a dead player a new one.
+			if (!_pickingUp && !Player.instance.isDead)
 			{
 				if (nest.feather && nest.feather.playerIsPresent)
 				{
@@ -139,8 +139,10 @@ public class Bird : Hatchable
 		Player.instance.Hurt(0.5f, DamageSource.Bird);
 		if (Player.instance.isDead)
 		{
-			// This branch needs a mid point on the nest.
-			direction = nest.midPoint.position;
+			if (nest.midPoint)
+			{
+				direction = nest.midPoint.position;
+			}
 			MainCamera.instance.EndCinematic(true);
 			_anim.SetBool("Flying", false);
 			MainCamera.instance.followPlayer = true;

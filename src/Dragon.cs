@@ -21,9 +21,9 @@ public class Dragon : Hatchable
 
 	public int action = 2; // 0 - Fly, 1 - Carry, 2 - Attack
 	/// <summary>
-	/// Random pause of 3 to 6 seconds between bites, drawn once per dragon.
+	/// Random pause of 3 to 6 seconds between bites, drawn once per dragon in Awake.
 	/// </summary>
-	private float _timeDuringBite = Random.Range(3f, 6f);
+	private float _timeDuringBite;
 	private bool _isFlyIn = true;
 	private bool _isAttack = false;
 	private bool _isSpriteFlipped = false;
@@ -36,6 +36,7 @@ public class Dragon : Hatchable
 
 	protected void Awake()
 	{
+		_timeDuringBite = Random.Range(3f, 6f);
 		if (enabled)
 			goblinKing = GoblinKing.instance;
 	}

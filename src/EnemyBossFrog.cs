@@ -459,7 +459,8 @@ public class EnemyBossFrog : Enemy
 	private IEnumerator WaitEnableDamageTrigger()
 	{
 		yield return new WaitForSeconds(1.334f);
-		this._damageOnCollideTrigger.collider.enabled = true;
+		// A frog frozen again meanwhile keeps it off until its next thaw.
+		this._damageOnCollideTrigger.collider.enabled = this.currentAction != CreatureAction.Frozen;
 		yield break;
 	}
 

@@ -29,21 +29,23 @@ public class Level1BlueAdditions : MonoBehaviour {
 	
 	private void GenerateColliders (){
 		
+		// One unit-box template serves every wall and goes once they are copied.
+		GameObject wall = WallCollider();
 
 		//Atom E5 riktning Y
-		GameObject generateCollider = (GameObject)Instantiate(WallCollider() ,new Vector3(-44.17f, 7.37f, -25.87f),Quaternion.Euler(0f,90f,0f));
+		GameObject generateCollider = (GameObject)Instantiate(wall ,new Vector3(-44.17f, 7.37f, -25.87f),Quaternion.Euler(0f,90f,0f));
 
 		//Atom D7
-		GameObject generateCollider2 = (GameObject)Instantiate(WallCollider() ,new Vector3(50.3f, 7.37f, -58.9f),Quaternion.Euler(0f,0f,0f));		
+		GameObject generateCollider2 = (GameObject)Instantiate(wall ,new Vector3(50.3f, 7.37f, -58.9f),Quaternion.Euler(0f,0f,0f));		
 		
 		//Atom R1 Riktning mot vänster sida
-		GameObject generateCollider3 = (GameObject)Instantiate(WallCollider() ,new Vector3(-42.2f, 7.37f, -4.8f),Quaternion.Euler(0f,90f,0f));
+		GameObject generateCollider3 = (GameObject)Instantiate(wall ,new Vector3(-42.2f, 7.37f, -4.8f),Quaternion.Euler(0f,90f,0f));
 		
 		//Atom E5 riktning X
-		GameObject generateCollider4 = (GameObject)Instantiate(WallCollider() ,new Vector3(-24.5f, 7.37f, -57f),Quaternion.Euler(0f,0f,0f));
+		GameObject generateCollider4 = (GameObject)Instantiate(wall ,new Vector3(-24.5f, 7.37f, -57f),Quaternion.Euler(0f,0f,0f));
 		
 		//Atom E7
-		GameObject generateCollider5 = (GameObject)Instantiate(WallCollider() ,new Vector3(19.07f, 7.37f, -124.8f),Quaternion.Euler(0f,-30f,0f));
+		GameObject generateCollider5 = (GameObject)Instantiate(wall ,new Vector3(19.07f, 7.37f, -124.8f),Quaternion.Euler(0f,-30f,0f));
 		
 				
 		// Unit box, so scale is the size in world units: 15 tall, centred at y 7.37, spans about
@@ -53,6 +55,7 @@ public class Level1BlueAdditions : MonoBehaviour {
 		generateCollider3.transform.localScale = new Vector3 (56f , 15f, 5.5f);
 		generateCollider4.transform.localScale = new Vector3 (44.6f, 15f, 5.6f);
 		generateCollider5.transform.localScale = new Vector3 (44.6f, 15f, 5.6f);
+		Destroy(wall);
 		
 
 	}

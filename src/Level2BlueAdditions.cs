@@ -24,20 +24,23 @@ public class Level2BlueAdditions : MonoBehaviour {
 	
 	private void GenerateColliders (){
 		
+		// One unit-box template serves every wall and goes once they are copied.
+		GameObject wall = WallCollider();
 
 		//Atom A5
-		GameObject generateCollider = (GameObject)Instantiate(WallCollider() ,new Vector3(43.8f, 10f, -193.4f),Quaternion.Euler(0f,0f,0f));
+		GameObject generateCollider = (GameObject)Instantiate(wall ,new Vector3(43.8f, 10f, -193.4f),Quaternion.Euler(0f,0f,0f));
 
 		//Atom B7
-		GameObject generateCollider2 = (GameObject)Instantiate(WallCollider() ,new Vector3(72.6f, 10f, -209.7f),Quaternion.Euler(0f,-105.3f,0f));		
+		GameObject generateCollider2 = (GameObject)Instantiate(wall ,new Vector3(72.6f, 10f, -209.7f),Quaternion.Euler(0f,-105.3f,0f));		
 		
 		//Atom N5
-		GameObject generateCollider3 = (GameObject)Instantiate(WallCollider() ,new Vector3(99.5f, 10f, -193.4f),Quaternion.Euler(0f,0f,0f));
+		GameObject generateCollider3 = (GameObject)Instantiate(wall ,new Vector3(99.5f, 10f, -193.4f),Quaternion.Euler(0f,0f,0f));
 		
 		// Unit box, so scale is the size in world units: 30 tall, centred at y 10, spans -5 to 25.
 		generateCollider.transform.localScale = new Vector3 (5f, 30f, 65.1f);
 		generateCollider2.transform.localScale = new Vector3 (5f, 30f, 65.1f);
 		generateCollider3.transform.localScale = new Vector3 (5f, 30f, 37.6f);
+		Destroy(wall);
 		
 	}
 	

@@ -8,14 +8,17 @@ public class Level7BlueAdditions : MonoBehaviour {
 	private void GenerateColliders()
 	{
 		GameObject[] snakeRibs = new GameObject[14];
-		// Destroy only takes effect at the end of the frame, so each Find here can return the same
-		// object, or null once none is left.
+		// Destroy only takes effect at the end of the frame, so each rib found is switched off at
+		// once and the next Find returns another one, or null once none is left.
 		for (int i = 0; i < snakeRibs.Length; i++)
 		{
 			snakeRibs[i] = GameObject.Find ("SnakeRibs");
+			if (snakeRibs[i])
+			{
+				snakeRibs[i].SetActive (false);
+			}
 		}
-		// Destroy on a null entry does nothing; a repeated entry is destroyed once, so up to 14
-		// objects are removed this frame.
+		// Destroy on a null entry does nothing, so up to 14 ribs are removed this frame.
 		for (int i = 0; i < snakeRibs.Length; i++)
 		{
 			Destroy (snakeRibs[i]);

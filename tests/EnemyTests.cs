@@ -322,6 +322,7 @@ public class EnemyTests : SceneTest
 		Assert.True(rib);
 		EngineLoop.Step(Dt);
 		Assert.False(rib);
+		Assert.False(GameObject.Find("SnakeRibs"));
 
 		Make("Rat", Vector3.zero).AddComponent<EnemyRat>();
 		Make("Snake2", Vector3.zero).AddComponent<EnemySnake>();

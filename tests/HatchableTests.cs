@@ -74,6 +74,7 @@ public class HatchableTests : SceneTest
 	public void BirdLeavesAPlayerItsHurtKills()
 	{
 		var (player, bird, nest, animator) = BirdScene();
+		nest.midPoint = null;
 		player.health = 0.5f;
 		player.transform.position = nest.feather.transform.position;
 
@@ -84,6 +85,9 @@ public class HatchableTests : SceneTest
 		Assert.False(animator.GetBool("Carrying"));
 		Assert.False(player.rigidbody.isKinematic);
 		Assert.Equal(deathPlace, player.transform.position);
+		Assert.False(animator.GetBool("Flying"));
+		Assert.True(MainCamera.instance.followPlayer);
+		Assert.True(GameObject.Find("GameUI"));
 	}
 
 	(Dragon, GoblinKing) DragonScene(int attackingDragons)

@@ -24,6 +24,7 @@ namespace UnityEngine
 		static readonly List<Routine> _routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		static HashSet<(BoxCollider, BoxCollider)> _contacts = new HashSet<(BoxCollider, BoxCollider)>();
+		internal static bool constructing;
 		static int _frame;
 		static double _time;
 

@@ -159,12 +159,22 @@ namespace UnityEngine
 		/// <summary>Both ends included.</summary>
 		public static float Range(float min, float max)
 		{
+			NotInConstructor();
 			return min + (float)_random.NextDouble() * (max - min);
+		}
+
+		static void NotInConstructor()
+		{
+			if (EngineLoop.constructing)
+			{
+				throw new System.InvalidOperationException("Range is not allowed to be called from a MonoBehaviour constructor (or instance field initializer); call it in Awake or Start instead.");
+			}
 		}
 
 		/// <summary>max excluded.</summary>
 		public static int Range(int min, int max)
 		{
+			NotInConstructor();
 			return max > min ? _random.Next(min, max) : min;
 		}
 	}

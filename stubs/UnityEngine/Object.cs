@@ -67,7 +67,7 @@ namespace UnityEngine
 			map[source] = copy;
 			foreach (Component component in source.components)
 			{
-				Component part = component is Transform ? copy.transform : copy.Add((Component)Activator.CreateInstance(component.GetType(), true));
+				Component part = component is Transform ? copy.transform : copy.Add(GameObject.Construct(component.GetType()));
 				map[component] = part;
 			}
 			foreach (Transform child in source.transform.children)
@@ -162,7 +162,7 @@ namespace UnityEngine
 		/// <summary>Awake runs at once on an active object, else when it is first activated.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
-			T component = Add(new T());
+			T component = Add((T)Construct(typeof(T)));
 			EngineLoop.AwakeAll(this);
 			return component;
 		}
@@ -170,6 +170,21 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return components.OfType<T>().FirstOrDefault();
+		}
+
+		/// <summary>As in the engine, Random refuses calls from a component's constructor and field
+		/// initializers.</summary>
+		internal static Component Construct(Type type)
+		{
+			EngineLoop.constructing = true;
+			try
+			{
+				return (Component)Activator.CreateInstance(type, true);
+			}
+			finally
+			{
+				EngineLoop.constructing = false;
+			}
 		}
 
 		public void SetActive(bool value)
