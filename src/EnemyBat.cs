@@ -85,7 +85,7 @@ public class EnemyBat : EnemyMoving
 			// clips.
 			this._skipMovement = (this._currentAnimationState.IsName("InkEnemy_Bat_Land") || this._currentAnimationState.IsName("InkEnemy_Bat_Takeoff"));
 			// The swoop only advances while the Attack clip is playing.
-			this._attakWait = !this._currentAnimationState.IsName("InkEnemy_Bat_Attack");
+			this._attackWait = !this._currentAnimationState.IsName("InkEnemy_Bat_Attack");
 			base.UpdateAlive();
 			// Guards ChooseNewAction, whose Random.Range needs a positive count to pick from.
 			if (!this._patroling && this._currentAnimationState.IsName(this.defaultStateName) && this.idleActions + this.wanderFrequency > 0)
@@ -115,13 +115,13 @@ public class EnemyBat : EnemyMoving
 	{
 		if (this._attackTimer > 0f)
 		{
-			if (!this._attakWait)
+			if (!this._attackWait)
 			{
 				this._attackTimer -= Time.deltaTime;
-				Vector3 vector = this._vectorOnAttack.normalized;
+				Vector3 attackDirection = this._vectorOnAttack.normalized;
 				// Moves on the ground plane along the direction locked at attack start, at four
 				// times the current speed.
-				base.transform.position += new Vector3(vector.x, 0f, vector.z) * this.speed * 4f * Time.deltaTime;
+				base.transform.position += new Vector3(attackDirection.x, 0f, attackDirection.z) * this.speed * 4f * Time.deltaTime;
 				// Damage lands once, damageOnTime seconds into the swoop; the cooldown starts then
 				// whether or not the player was hit.
 				if (!this._attacked && this._attackTimer <= this.attackDuration - this.damageOnTime)
@@ -177,20 +177,20 @@ public class EnemyBat : EnemyMoving
 		this._chooseBuffer = this.idleTime;
 		// Values below idleActions pick an animator idle state; the remaining wanderFrequency
 		// values pick wandering. E.g. 2 and 3 give a 3-in-5 chance to wander.
-		int num = UnityEngine.Random.Range(0, this.idleActions + this.wanderFrequency);
-		if (num >= this.idleActions)
+		int choice = UnityEngine.Random.Range(0, this.idleActions + this.wanderFrequency);
+		if (choice >= this.idleActions)
 		{
 			// Wander target is a square of side wanderRange centred on wanderPosition, kept at the
 			// bat's height.
-			float num2 = this.wanderPosition.x + UnityEngine.Random.Range(-this.wanderRange / 2f, this.wanderRange / 2f);
-			float num3 = this.wanderPosition.z + UnityEngine.Random.Range(-this.wanderRange / 2f, this.wanderRange / 2f);
-			this.targetPosition = new Vector3(num2, base.transform.position.y, num3);
+			float wanderX = this.wanderPosition.x + UnityEngine.Random.Range(-this.wanderRange / 2f, this.wanderRange / 2f);
+			float wanderZ = this.wanderPosition.z + UnityEngine.Random.Range(-this.wanderRange / 2f, this.wanderRange / 2f);
+			this.targetPosition = new Vector3(wanderX, base.transform.position.y, wanderZ);
 			this.currentAction = CreatureAction.Wandering;
 			this.animator.SetBool("Moving", true);
 		}
 		else
 		{
-			this.animator.SetInteger("NextAction", num);
+			this.animator.SetInteger("NextAction", choice);
 			this.animator.SetTrigger("ChooseState");
 		}
 	}
@@ -204,10 +204,10 @@ public class EnemyBat : EnemyMoving
 		}
 		if (FXManager.instance)
 		{
-			bool flag = base.transform.localScale.x < 0f;
+			bool flipped = base.transform.localScale.x < 0f;
 			// The alert icon sits 5 units to the side the bat faces, mirrored when the x scale is
 			// negative.
-			FXManager.instance.Show(FXType.Alert, base.transform.position + new Vector3((float)(5 * ((!flag) ? 1 : -1)), 3f, 0f), 3f, flag, null);
+			FXManager.instance.Show(FXType.Alert, base.transform.position + new Vector3(5 * ((!flipped) ? 1 : -1), 3f, 0f), 3f, flipped, null);
 		}
 	}
 
@@ -246,7 +246,7 @@ public class EnemyBat : EnemyMoving
 
 	private bool _skipMovement;
 
-	private bool _attakWait;
+	private bool _attackWait;
 
 	private Vector3 _vectorOnAttack;
 

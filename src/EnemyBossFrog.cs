@@ -39,8 +39,7 @@ public class EnemyBossFrog : Enemy
 		}
 		else
 		{
-			CreatureAction currentAction = this.currentAction;
-			switch (currentAction)
+			switch (this.currentAction)
 			{
 			case CreatureAction.None:
 				if (this._nextAction != CreatureAction.None)
@@ -71,9 +70,9 @@ public class EnemyBossFrog : Enemy
 						// Horizontal travel happens only after the warm-up. E.g. 0.33s into the
 						// hop gives t = 0.25/0.5 = 0.5, the apex, 5 units up.
 						float t = (this._hopCycleCounter - this._hopWarmUp) / (this._hopPursueTime - this._hopWarmUp);
-						Vector3 vector = Vector3.Lerp(this._hopStart, this._hopEnd, t);
-						vector.y += Mathf.Sin(t * 3.1415927f) * 5f;
-						base.transform.position = vector;
+						Vector3 hopPosition = Vector3.Lerp(this._hopStart, this._hopEnd, t);
+						hopPosition.y += Mathf.Sin(t * Mathf.PI) * 5f;
+						base.transform.position = hopPosition;
 					}
 				}
 				else
@@ -133,10 +132,10 @@ public class EnemyBossFrog : Enemy
 					this._leapCounter += Time.deltaTime;
 					// The rise to the apex takes 44% of the leap; the fall takes the remaining
 					// 56%.
-					float num = this._leapTime * 0.44f;
-					if (this._leapCounter < num)
+					float riseTime = this._leapTime * 0.44f;
+					if (this._leapCounter < riseTime)
 					{
-						base.transform.position = Vector3.Lerp(this._leapStart, this._leapMid, this._leapCounter / num);
+						base.transform.position = Vector3.Lerp(this._leapStart, this._leapMid, this._leapCounter / riseTime);
 					}
 					else
 					{
@@ -145,7 +144,7 @@ public class EnemyBossFrog : Enemy
 							this._fallSoundPlayed = true;
 							this._audioSource.PlayOneShot(this.fallSound);
 						}
-						base.transform.position = Vector3.Lerp(this._leapMid, this._originalPosition, (this._leapCounter - num) / (this._leapTime - num));
+						base.transform.position = Vector3.Lerp(this._leapMid, this._originalPosition, (this._leapCounter - riseTime) / (this._leapTime - riseTime));
 						if (this._leapCounter > this._leapTime - 0.4f && !this._landing)
 						{
 							this._landing = true;
@@ -155,9 +154,9 @@ public class EnemyBossFrog : Enemy
 					}
 					if (this._leapCounter > this._leapTime)
 					{
-						Vector3 position2 = base.transform.position;
-						position2.y = this._originalPosition.y;
-						base.transform.position = position2;
+						Vector3 landedPosition = base.transform.position;
+						landedPosition.y = this._originalPosition.y;
+						base.transform.position = landedPosition;
 						this._leaping = false;
 						this._landing = false;
 					}
@@ -220,14 +219,14 @@ public class EnemyBossFrog : Enemy
 				this._lickCounter += Time.deltaTime;
 				// Tongue spends the first half of _lickTime extending and the second half
 				// retracting. E.g. 0.85s gives 0.425s each way.
-				float num2 = this._lickTime / 2f;
-				if (this._lickCounter < num2)
+				float halfLickTime = this._lickTime / 2f;
+				if (this._lickCounter < halfLickTime)
 				{
-					this.tongueTip.transform.position = Vector3.Lerp(this._lickStart, this._lickTarget, this._lickCounter / num2);
+					this.tongueTip.transform.position = Vector3.Lerp(this._lickStart, this._lickTarget, this._lickCounter / halfLickTime);
 				}
 				else
 				{
-					this.tongueTip.transform.position = Vector3.Lerp(this._lickTarget, this._lickStart, (this._lickCounter - num2) / num2);
+					this.tongueTip.transform.position = Vector3.Lerp(this._lickTarget, this._lickStart, (this._lickCounter - halfLickTime) / halfLickTime);
 					if ((this.tongueTip.transform.position - this._lickStart).sqrMagnitude < 1f)
 					{
 						this.tongueAnchor.enabled = false;
@@ -259,18 +258,18 @@ public class EnemyBossFrog : Enemy
 
 	public void SetFacing()
 	{
-		float num = 0f;
+		float targetSide = 0f;
 		if (this.currentAction == CreatureAction.Special3)
 		{
-			num = this.weatherPole.transform.position.x - base.transform.position.x;
+			targetSide = this.weatherPole.transform.position.x - base.transform.position.x;
 		}
 		else
 		{
-			num = Player.instance.transform.position.x - base.transform.position.x;
+			targetSide = Player.instance.transform.position.x - base.transform.position.x;
 		}
 		// Flips the x scale only when the sign of the target side disagrees with the current
 		// facing.
-		if ((num > 0f && base.transform.localScale.x < 0f) || (num < 0f && base.transform.localScale.x > 0f))
+		if ((targetSide > 0f && base.transform.localScale.x < 0f) || (targetSide < 0f && base.transform.localScale.x > 0f))
 		{
 			Vector3 localScale = base.transform.localScale;
 			localScale.x = -localScale.x;
@@ -319,8 +318,7 @@ public class EnemyBossFrog : Enemy
 		this._delayCounter = 0f;
 		this._fallSoundPlayed = false;
 		this.animator.SetBool("Attacking", false);
-		CreatureAction creatureAction = this.currentAction;
-		switch (creatureAction)
+		switch (this.currentAction)
 		{
 		case CreatureAction.None:
 			this._delayTime = value;
@@ -405,18 +403,18 @@ public class EnemyBossFrog : Enemy
 		Vector3 position = this.shadow.transform.position;
 		position.y = this._shadowY;
 		this.shadow.transform.position = position;
-		float num = Mathf.Abs(base.transform.position.y - this.shadow.transform.position.y);
+		float height = Mathf.Abs(base.transform.position.y - this.shadow.transform.position.y);
 		// Alpha grows 1/4 per unit of height above rest, capped at 0.125 (reached at 0.5 units
 		// up).
-		float num2 = Mathf.Clamp((num - this._shadowBaseDist) / 4f, 0f, 0.125f);
-		if (num2 != this._lastDistDelta)
+		float alpha = Mathf.Clamp((height - this._shadowBaseDist) / 4f, 0f, 0.125f);
+		if (alpha != this._lastShadowAlpha)
 		{
-			this.shadow.material.color = new Color(0f, 0f, 0f, num2);
+			this.shadow.material.color = new Color(0f, 0f, 0f, alpha);
 		}
 		// Scale shrinks linearly to zero at 20 units from resting height.
-		float num3 = Mathf.Clamp(1f - Mathf.Abs(num - this._shadowBaseDist) / 20f, 0f, 1f);
-		this.shadow.transform.localScale = this._shadowScale * num3;
-		this._lastDistDelta = num2;
+		float scale = Mathf.Clamp(1f - Mathf.Abs(height - this._shadowBaseDist) / 20f, 0f, 1f);
+		this.shadow.transform.localScale = this._shadowScale * scale;
+		this._lastShadowAlpha = alpha;
 	}
 
 	public bool IsDisabled()
@@ -461,7 +459,6 @@ public class EnemyBossFrog : Enemy
 		yield return new WaitForSeconds(1.334f);
 		// A frog frozen again meanwhile keeps it off until its next thaw.
 		this._damageOnCollideTrigger.collider.enabled = this.currentAction != CreatureAction.Frozen;
-		yield break;
 	}
 
 	public override void DeathComplete()
@@ -497,7 +494,7 @@ public class EnemyBossFrog : Enemy
 
 	private float _shadowBaseDist;
 
-	private float _lastDistDelta;
+	private float _lastShadowAlpha;
 
 	private float _delayCounter;
 

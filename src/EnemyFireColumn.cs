@@ -28,7 +28,7 @@ public class EnemyFireColumn : Creature
 			return;
 		}
 		base.Awake();
-		this._musicContoller = MusicController.instance;
+		this._musicController = MusicController.instance;
 		this.animator = base.transform.GetComponentInChildren<Animator>();
 		this._choppable = base.GetComponent<InteractableDestructable>();
 		if (this._choppable)
@@ -83,9 +83,9 @@ public class EnemyFireColumn : Creature
 	public override void PlayerJustSighted()
 	{
 		base.PlayerJustSighted();
-		if (this._musicContoller)
+		if (this._musicController)
 		{
-			this._musicContoller.QueueMusic(MusicQueue.Combat);
+			this._musicController.QueueMusic(MusicQueue.Combat);
 		}
 	}
 
@@ -124,7 +124,7 @@ public class EnemyFireColumn : Creature
 
 	private InteractableDestructable _choppable;
 
-	protected MusicController _musicContoller;
+	protected MusicController _musicController;
 
 	public float damage = 1f;
 }

@@ -6,7 +6,7 @@ public class EnemyFlameRock : Creature
 	protected override void Awake()
 	{
 		base.Awake();
-		this._musicContoller = MusicController.instance;
+		this._musicController = MusicController.instance;
 		this.maxHealth = 12f;
 		this.health = this.maxHealth;
 		this.damage = 3f;
@@ -35,7 +35,7 @@ public class EnemyFlameRock : Creature
 		// Mirrors chop damage into health; the Hit trigger plays only when hp drops.
 		if (this._choppable.hp < this.health)
 		{
-			this.health = (float)this._choppable.hp;
+			this.health = this._choppable.hp;
 			this.animator.SetTrigger("Hit");
 		}
 		// Cycle is cooldown, then charging (started from UpdatePlayerInSight), then attacking for
@@ -80,7 +80,7 @@ public class EnemyFlameRock : Creature
 				this._attackCooldownTimer = this.attackCooldown;
 			}
 			// Angle in degrees from the player toward the rock in the ground plane.
-			this.facingAngle = Mathf.Atan2(base.transform.position.z - Player.instance.transform.position.z, base.transform.position.x - Player.instance.transform.position.x) * 57.29578f;
+			this.facingAngle = Mathf.Atan2(base.transform.position.z - Player.instance.transform.position.z, base.transform.position.x - Player.instance.transform.position.x) * Mathf.Rad2Deg;
 			// With positive x scale the angle is rotated 180 degrees to match the mirrored sprite.
 			if (base.transform.localScale.x > 0f)
 			{
@@ -110,10 +110,10 @@ public class EnemyFlameRock : Creature
 				}
 			}
 			this.animator.SetFloat("Direction", this.facingAngle);
-			float num = this.facingAngle * 0.017453292f;
+			float radians = this.facingAngle * Mathf.Deg2Rad;
 			// Places the flame trigger 2 units out along the facing angle, shifted 1 in z. E.g. 0
 			// degrees gives (2, 0, 1).
-			this.attackTrigger.transform.localPosition = new Vector3(Mathf.Cos(num) * this.attackDistance, 0f, -Mathf.Sin(num) * this.attackDistance + this._zOffset);
+			this.attackTrigger.transform.localPosition = new Vector3(Mathf.Cos(radians) * this.attackDistance, 0f, -Mathf.Sin(radians) * this.attackDistance + this._zOffset);
 			if (this.attackTrigger.playerIsPresent)
 			{
 				Player.instance.Hurt(this.damage, DamageSource.FlameRock);
@@ -124,9 +124,9 @@ public class EnemyFlameRock : Creature
 	public override void PlayerJustSighted()
 	{
 		base.PlayerJustSighted();
-		if (this._musicContoller)
+		if (this._musicController)
 		{
-			this._musicContoller.QueueMusic(MusicQueue.Combat);
+			this._musicController.QueueMusic(MusicQueue.Combat);
 		}
 	}
 
@@ -181,7 +181,7 @@ public class EnemyFlameRock : Creature
 
 	protected float _attackCooldownTimer;
 
-	protected MusicController _musicContoller;
+	protected MusicController _musicController;
 
 	public float damage = 1f;
 

@@ -139,7 +139,9 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Deg2Rad = (float)System.Math.PI / 180f;
+		public const float PI = (float)System.Math.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 1f / Deg2Rad;
 
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
