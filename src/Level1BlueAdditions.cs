@@ -19,11 +19,11 @@ public class Level1BlueAdditions : MonoBehaviour {
 		// gets null.
 		rat = GameObject.Find("Rat");
 				
-		GameObject enemy2 = (GameObject)Instantiate(rat,new Vector3(-24.16f,0.00f,-5.76f), Quaternion.identity) as GameObject;
+		GameObject enemy2 = (GameObject)Instantiate(rat,new Vector3(-24.16f,0.00f,-5.76f), Quaternion.identity);
 		// Copies keep the template's state; only these two are set to wander.
 		enemy2.GetComponent<EnemyRat>().currentAction = CreatureAction.Wandering;
 		
-		GameObject enemy3 = (GameObject)Instantiate(rat,new Vector3(87.9f,0.0f,-36.76f), Quaternion.identity) as GameObject;
+		GameObject enemy3 = (GameObject)Instantiate(rat,new Vector3(87.9f,0.0f,-36.76f), Quaternion.identity);
 		enemy3.GetComponent<EnemyRat>().currentAction = CreatureAction.Wandering;
 	}
 	

@@ -38,20 +38,20 @@ public GameObject WallCollider()
 	{
 		// Both templates must be active scene objects with these exact names; if either is
 		// missing, Instantiate throws on null.
-		GameObject enemyPufferblub = GameObject.Find ("EnemyFlameRock");
-		GameObject enemyBlubling1 = GameObject.Find ("BushlingEvil1");
+		GameObject enemyFlameRock = GameObject.Find ("EnemyFlameRock");
+		GameObject enemyBushling = GameObject.Find ("BushlingEvil1");
 		
 		// Every copy uses the template's current state and an identity rotation, whatever rotation
 		// the template has.
-		Instantiate (enemyPufferblub, new Vector3(182.79f, 0.64f, -51.27f), Quaternion.identity);
-		Instantiate (enemyPufferblub, new Vector3(165.00f, 0.64f, -54.00f), Quaternion.identity);
-		Instantiate (enemyPufferblub, new Vector3(87.40f, 0.64f, -88.15f), Quaternion.identity);
-		Instantiate (enemyPufferblub, new Vector3(135.40f, 0.64f, 1.044f), Quaternion.identity);
-		Instantiate (enemyPufferblub, new Vector3(79.40f, 0.64f, -153f), Quaternion.identity);
+		Instantiate (enemyFlameRock, new Vector3(182.79f, 0.64f, -51.27f), Quaternion.identity);
+		Instantiate (enemyFlameRock, new Vector3(165.00f, 0.64f, -54.00f), Quaternion.identity);
+		Instantiate (enemyFlameRock, new Vector3(87.40f, 0.64f, -88.15f), Quaternion.identity);
+		Instantiate (enemyFlameRock, new Vector3(135.40f, 0.64f, 1.044f), Quaternion.identity);
+		Instantiate (enemyFlameRock, new Vector3(79.40f, 0.64f, -153f), Quaternion.identity);
 		// Bushlings spawn at height 0, the flame rocks at 0.64.
-		Instantiate (enemyBlubling1, new Vector3(118.20f, 0.00f, -126.5f), Quaternion.identity);
-		Instantiate (enemyBlubling1, new Vector3(127.10f, 0.00f, -157.9f), Quaternion.identity);
-		Instantiate (enemyBlubling1, new Vector3(59.77f, 0.00f, -164.73f), Quaternion.identity);
-        Instantiate(enemyBlubling1, new Vector3(132.48f, 0.00f, -35.85f), Quaternion.identity);
+		Instantiate (enemyBushling, new Vector3(118.20f, 0.00f, -126.5f), Quaternion.identity);
+		Instantiate (enemyBushling, new Vector3(127.10f, 0.00f, -157.9f), Quaternion.identity);
+		Instantiate (enemyBushling, new Vector3(59.77f, 0.00f, -164.73f), Quaternion.identity);
+        Instantiate(enemyBushling, new Vector3(132.48f, 0.00f, -35.85f), Quaternion.identity);
 	}
 }

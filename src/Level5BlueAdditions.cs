@@ -37,8 +37,8 @@ public GameObject WallCollider()
 		GameObject enemySnakeFlipperLeft = GameObject.Find("SnakeFlipperLeft");
         // Two flipper clones are made at the same spot; the first becomes every snake's left
         // flipper and the second every snake's right flipper.
-        GameObject enemySnakeFlipperLeft1 = Instantiate(enemySnakeFlipperLeft, new Vector3(101.144f, 2.6f, -77.700f), Quaternion.identity) as GameObject;
-        GameObject enemySnakeFlipperLeft2 = Instantiate(enemySnakeFlipperLeft, new Vector3(101.144f, 2.6f, -77.700f), Quaternion.identity) as GameObject;
+        GameObject flipperLeft = Instantiate(enemySnakeFlipperLeft, new Vector3(101.144f, 2.6f, -77.700f), Quaternion.identity) as GameObject;
+        GameObject flipperRight = Instantiate(enemySnakeFlipperLeft, new Vector3(101.144f, 2.6f, -77.700f), Quaternion.identity) as GameObject;
         // The clones are kept in variables so their EnemySnake components can be wired to the
         // flippers below.
         GameObject enemySnakes1 = Instantiate(enemySnakes, new Vector3(103.2f, 0.000f, -77.000f), Quaternion.identity) as GameObject;
@@ -52,24 +52,24 @@ public GameObject WallCollider()
 
 		//add flippers
 
-		enemySnakes1.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
+		enemySnakes1.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
 		// All eight snakes share one pair of flipper transforms, so moving a flipper affects every
 		// snake that refers to it.
-		enemySnakes2.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes3.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes4.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes5.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes6.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes7.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
-		enemySnakes8.GetComponent<EnemySnake> ().snakeFlipperLeft = enemySnakeFlipperLeft1.transform;
+		enemySnakes2.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes3.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes4.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes5.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes6.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes7.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
+		enemySnakes8.GetComponent<EnemySnake> ().snakeFlipperLeft = flipperLeft.transform;
 
-		enemySnakes1.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes2.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes3.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes4.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes5.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes6.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes7.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
-		enemySnakes8.GetComponent<EnemySnake> ().snakeFlipperRight = enemySnakeFlipperLeft2.transform;
+		enemySnakes1.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes2.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes3.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes4.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes5.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes6.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes7.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
+		enemySnakes8.GetComponent<EnemySnake> ().snakeFlipperRight = flipperRight.transform;
 	}
 }
